@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class downsound : MonoBehaviour {
+	public GameObject obj;
+	// Use this for initialization
+	void Start () {
+		if (gameObject.GetComponent<opensounds> ().InitEnemyXml ())
+		{
+			obj.GetComponent<AudioSource> ().enabled = true;
+		}
+		else
+		{
+			obj.GetComponent<AudioSource> ().enabled = false;
+		}
+	
+	}
+}

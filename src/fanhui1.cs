@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class fanhui1 : MonoBehaviour {
+
+	public GameObject obj;
+	public void OnClick()
+	{
+		obj.GetComponent<isshuaguai>().isReadBulletSumXml = true;
+		Application.LoadLevel ("HP");
+	}
+}

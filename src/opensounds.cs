@@ -1,0 +1,33 @@
+using UnityEngine;
+using System.IO;
+using System.Xml;
+public class opensounds : MonoBehaviour {
+
+	public bool InitEnemyXml()
+	{
+		bool asd = true;
+		string filepath = string.Empty;
+		if (Application.platform == RuntimePlatform.Android) {
+			filepath = Application.persistentDataPath + "/soundDown.xml";
+			if (!File.Exists (filepath)) {
+				string url = string.Empty;
+				url = "jar:file://" + Application.dataPath + "!/assets/" + "soundDown.xml";
+				WWW www = new WWW (url);
+				while (!www.isDone) { 
+				}
+				File.WriteAllBytes (filepath, www.bytes);
+			}	
+		} else {
+			filepath = Application.streamingAssetsPath + "/soundDown.xml";
+		}
+		XmlDocument xmlDoc = new XmlDocument ();
+		xmlDoc.XmlResolver = null;
+		xmlDoc.Load (filepath);
+		XmlNodeList nodeList = xmlDoc.SelectSingleNode ("SoundDown").ChildNodes;
+		foreach (XmlElement node in nodeList) {
+			asd = bool.Parse(node.GetAttribute("asd"));
+			return asd;
+		}
+		return asd;
+	}
+}
