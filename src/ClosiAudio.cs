@@ -16,7 +16,8 @@ public class ClosiAudio : MonoBehaviour
 
     void Start()
     {
-        if (GetComponent<opensounds>().InitEnemyXml() == true)
+        isPlay = GetComponent<opensounds>().InitEnemyXml();
+        if (isPlay == true)
         {
             GetComponent<Image>().sprite = Resources.Load<Sprite>("声音按钮");
             obj.GetComponent<AudioSource>().enabled = true;
@@ -29,13 +30,12 @@ public class ClosiAudio : MonoBehaviour
     }
 
     /// <summary>
-    /// Start never sets isPlay from the saved state. With its default of true, the first click
-    /// takes the else branch, writes true and enables audio.
+    /// Start sets isPlay from the saved state, so the first click always switches it.
     /// </summary>
     public void OnClick()
     {
         isPlay = !isPlay;
-        if (isPlay)
+        if (!isPlay)
         {
             ReadEnemyXml("false");
             obj.GetComponent<AudioSource>().enabled = false;

@@ -116,11 +116,11 @@ public class LoadIfo : MonoBehaviour
 
     public EnemyInfo FindEnemyForID(string ID)
     {
-        // Matches on the name field and copies the same fields as FindEnemyForName.
+        // Matches on the id field and copies the same fields as FindEnemyForName.
         EnemyInfo temp2 = new EnemyInfo();
         foreach (EnemyInfo enemyinfo in enemiesList)
         {
-            if (enemyinfo.name == ID)
+            if (enemyinfo.ID.ToString() == ID)
             {
 
                 temp2.name = enemyinfo.name;

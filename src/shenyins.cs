@@ -11,7 +11,7 @@ public class shenyins : MonoBehaviour {
 	private bool isMuted;
 	public void OnClick()
 	{
-		isMuted = !isMuted;
+		isMuted = GetComponent<opensounds>().InitEnemyXml();
 		if (!isMuted)
 		{
 			ReadEnemyXml("true");
