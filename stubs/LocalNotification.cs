@@ -10,8 +10,7 @@ public static class LocalNotification
 {
     public enum NotificationExecuteMode
     {
-        Inexact,
-        Exact
+        Inexact
     }
 
     public static readonly List<string> Sent = new List<string>();

@@ -2,7 +2,7 @@ using UnityEngine;
 using Vuforia;
 using Xunit;
 
-public class ARCamera : Play
+public class CameraScene : Play
 {
     [Fact]
     public void Spawning_ACreatureOfTheWindowShowsIsRememberedAndShowsAgainOnComingBack()

@@ -80,18 +80,16 @@ public class Home : Play
         Assert.False(Get<AudioSource>("dashu1").isPlaying);
     }
 
-    [Fact]
-    public void Countdown_ShowsTheTimeToTheNextSpawnAndAsksForAReminderWithinTenMinutes()
+    [Theory]
+    [InlineData(70, "01 : 10", false)]
+    [InlineData(5, "00 : 05", true)]
+    public void Countdown_ShowsTheTimeToTheNextSpawnAndAsksForAReminderWithinTenMinutes(int minutes, string shown, bool push)
     {
         int now = Now();
-        SaveTime(now + 70, now + 70);
+        SaveTime(now + minutes, now + minutes);
         Enter("HP");
-        Assert.Matches("^01 : 10 : [0-5][0-9]$", Text("countdown"));
-        Assert.False(Get<NotificationTest>("push").isPush);
-        SaveTime(now + 5, now + 5);
-        Enter("HP");
-        Assert.Matches("^00 : 05 : [0-5][0-9]$", Text("countdown"));
-        Assert.True(Get<NotificationTest>("push").isPush);
+        Assert.Matches("^" + shown + " : [0-5][0-9]$", Text("countdown"));
+        Assert.Equal(push, Get<NotificationTest>("push").isPush);
     }
 
     [Fact]

@@ -208,7 +208,6 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
 
         public Transform parent { get; private set; }
-        public int childCount { get { return children.Count; } }
 
         public Transform GetChild(int index)
         {
