@@ -128,24 +128,21 @@ public class Home : Play
         Assert.Equal("true", Saved("soundDown.xml").GetAttribute("asd"));
     }
 
-    [Fact]
-    public void LeavingHome_SavesCountAndGrowthAndPassesTheCountOn()
+    [Theory]
+    [InlineData("go", "Camera")]
+    [InlineData("collect", "Collect")]
+    public void LeavingHome_SavesCountAndGrowthAndPassesTheCountOnToTheCamera(string button, string scene)
     {
         Enter("HP");
         Get<zhongshu>("zongshu").num = 4;
         Frames(59);
-        Click("go");
-        Assert.Equal("Camera", Player.Scene);
+        Click(button);
+        Assert.Equal(scene, Player.Scene);
         Assert.Equal("4", Saved("Bullet.xml").GetAttribute("sum"));
         Assert.InRange(float.Parse(Saved("AnimatorPlayLevel.xml").GetAttribute("time")), 0.9f, 1.1f);
         Frames(1);
-        Assert.Equal("4", Text("count"));
-        Enter("HP");
-        Get<zhongshu>("zongshu").num = 6;
-        Frames(1);
-        Click("collect");
-        Assert.Equal("Collect", Player.Scene);
-        Assert.Equal("6", Saved("Bullet.xml").GetAttribute("sum"));
+        if (scene == "Camera")
+            Assert.Equal("4", Text("count"));
     }
 
     [Fact]
