@@ -70,13 +70,8 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            if (obj is GameObject go)
-                go.MarkDestroyed();
-            else if (obj is Component c)
-            {
-                c.destroyed = true;
-                c.gameObject.components.Remove(c);
-            }
+            // src/ destroys only game objects.
+            ((GameObject)obj).MarkDestroyed();
         }
 
         public static Object FindObjectOfType(Type type)
