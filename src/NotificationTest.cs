@@ -1,8 +1,8 @@
 /*
  * Sends a reminder as the app is paused. It reloads spawn times from Time.xml and picks an entry
- * whose HHmm value is not earlier than now. If that time minus the current time is five minutes or
- * less, it sends a local notification saying a creature appears in five minutes. Awake also fills
- * enemiesTimeList2 at startup.
+ * whose HHmm value is not earlier than now, or tomorrow's first. If that time minus the current
+ * time is five minutes or less, it sends a local notification saying a creature appears in five
+ * minutes. Awake also fills enemiesTimeList2 at startup.
  */
 using System;
 using System.Collections.Generic;
@@ -54,6 +54,10 @@ public class NotificationTest : MonoBehaviour
                 // Minutes from now to the chosen time: at 09:25, with TimeH 9 and TimeM 30, this
                 // gives 570 - 565 = 5, which passes the check below.
                 cha = temp1.TimeH * 60 + enemiesTimeList2[GetIndex1()].TimeM - ((int.Parse(DateTime.Now.ToString("HH"))) * 60 + int.Parse(DateTime.Now.ToString("mm")));
+                if (cha < 0)
+                {
+                    cha += 24 * 60;
+                }
 
                 if (cha <= 5)
                 {
@@ -115,10 +119,10 @@ public class NotificationTest : MonoBehaviour
         int cha;
         DateTime currentTime = System.DateTime.Now;
         // At 09:25 this is "0925", parsed as 925, which is at most 930, so that entry is chosen.
-        // With no match, the previous Index is returned, 0 at first.
+        // After the day's last time, the first entry (tomorrow's) is chosen.
         cha = int.Parse(currentTime.ToString("HH") + DateTime.Now.ToString("mm"));
 
-        for (int i = 0; i < enemiesTimeList2.Count - 1; i++)
+        for (int i = 0; i < enemiesTimeList2.Count; i++)
         {
             if (cha <= enemiesTimeList2[i].createnemytime)
             {
@@ -126,6 +130,7 @@ public class NotificationTest : MonoBehaviour
                 return Index;
             }
         }
+        Index = 0;
         return Index;
     }
 

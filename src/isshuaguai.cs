@@ -155,7 +155,7 @@ public class isshuaguai : MonoBehaviour
         int i;
         DateTime nowTime = DateTime.Now;
         time = int.Parse(nowTime.ToString("HH") + DateTime.Now.ToString("mm"));
-        for (i = 0; i < enemiesTimeList.Count - 1; i++)
+        for (i = 0; i < enemiesTimeList.Count; i++)
         {
             if (time <= enemiesTimeList[i].guaiwuxiaoshi)
             {

@@ -142,7 +142,7 @@ public class time : MonoBehaviour
         string hourminute = dateserver.ToString("HH") + System.DateTime.Now.ToString("mm");
         loadFightTimeing = int.Parse(hourminute);
         int loadFightTimeing1;
-        for (int i = 0; i < enemiesTimeList1.Count-1; i++)
+        for (int i = 0; i < enemiesTimeList1.Count; i++)
         {
             loadFightTimeing1 = enemiesTimeList1[i].createnemytime;
             if (loadFightTimeing <= loadFightTimeing1)
@@ -151,6 +151,7 @@ public class time : MonoBehaviour
                 return Index;
             }
         }
+        Index = 0;//如果大于最后一个时间点则回到第0个的时间点
         return Index;
     }
 
@@ -159,13 +160,17 @@ public class time : MonoBehaviour
         CreateEnemyTimeInfo aa11=enemiesTimeList1[GetIndex1()];
         int toalTime = aa11.TimeH * 60 + enemiesTimeList1[GetIndex1()].TimeM
             - (int.Parse(System.DateTime.Now.ToString("HH")) * 60 + int.Parse(System.DateTime.Now.ToString("mm")));
+        if (toalTime < 0)//第0个时间点在明天
+        {
+            toalTime += 24 * 60;
+        }
         //10分钟通知下
         if (toalTime<=10)
         {
             PushInfo.GetComponent<NotificationTest>().isPush = true;
         }
-        int tH = toalTime / 60;
-        int tM = toalTime % 60;
+        int tH = (toalTime - 1) / 60;
+        int tM = (toalTime - 1) % 60;
         int tS = 60-int.Parse(System.DateTime.Now.ToString("ss"))-1;
         string aa, bb, cc;
 

@@ -81,8 +81,9 @@ public class Home : Play
     }
 
     [Theory]
-    [InlineData(70, "01 : 10", false)]
-    [InlineData(5, "00 : 05", true)]
+    [InlineData(70, "01 : 09", false)]
+    [InlineData(5, "00 : 04", true)]
+    [InlineData(-1, "23 : 58", false)]
     public void Countdown_ShowsTheTimeToTheNextSpawnAndAsksForAReminderWithinTenMinutes(int minutes, string shown, bool push)
     {
         int now = Now();
@@ -105,6 +106,16 @@ public class Home : Play
         Assert.Empty(LocalNotification.Sent);
         Player.Pause(true);
         Assert.Single(LocalNotification.Sent);
+        // The day's last spawn has passed: the next is tomorrow's first.
+        SaveTime(now - 1, now - 1);
+        Player.Pause(false);
+        Player.Pause(true);
+        Assert.Single(LocalNotification.Sent);
+        // The next spawn is the day's last.
+        Save("Time.xml", "<CreateEnemyTime>" + Window(now - 1, now - 1) + Window(now + 5, now + 5) + "</CreateEnemyTime>");
+        Player.Pause(false);
+        Player.Pause(true);
+        Assert.Equal(2, LocalNotification.Sent.Count);
     }
 
     // The first click switches from the saved state: in HP from on to muted, in Collect from muted to on.

@@ -86,7 +86,12 @@ public abstract class Play : IDisposable
     // stands for a time after all of today's.
     protected void SaveTime(int start, int end, int from = 1001, int to = 1002)
     {
-        Save("Time.xml", $"<CreateEnemyTime><time timeH=\"{start / 60:00}\" timeM=\"{start % 60:00}\" timeS=\"00\" timeDown=\"{end % 60:00}\" randStart=\"{from}\" randEnd=\"{to}\" /></CreateEnemyTime>");
+        Save("Time.xml", "<CreateEnemyTime>" + Window(start, end, from, to) + "</CreateEnemyTime>");
+    }
+
+    protected static string Window(int start, int end, int from = 1001, int to = 1002)
+    {
+        return $"<time timeH=\"{start / 60:00}\" timeM=\"{start % 60:00}\" timeS=\"00\" timeDown=\"{end % 60:00}\" randStart=\"{from}\" randEnd=\"{to}\" />";
     }
 
     protected void SaveBullets(int sum)
