@@ -1,6 +1,6 @@
 /*
  * Toggles sound. Start reads the saved state through the sibling opensounds component's
- * InitEnemyXml and sets the button sprite and obj's AudioSource to match. Each click flips isPlay,
+ * InitSoundDownXml and sets the button sprite and obj's AudioSource to match. Each click flips isPlay,
  * updates both, and writes the new state into soundDown.xml so it survives restarts.
  */
 using System.IO;
@@ -16,7 +16,7 @@ public class ClosiAudio : MonoBehaviour
 
     void Start()
     {
-        isPlay = GetComponent<opensounds>().InitEnemyXml();
+        isPlay = GetComponent<opensounds>().InitSoundDownXml();
         if (isPlay == true)
         {
             GetComponent<Image>().sprite = Resources.Load<Sprite>("声音按钮");
@@ -37,19 +37,19 @@ public class ClosiAudio : MonoBehaviour
         isPlay = !isPlay;
         if (!isPlay)
         {
-            ReadEnemyXml("false");
+            WriteSoundDownXml("false");
             obj.GetComponent<AudioSource>().enabled = false;
             GetComponent<Image>().sprite = Resources.Load<Sprite>("静音按钮");
         }
         else
         {
-            ReadEnemyXml("true");
+            WriteSoundDownXml("true");
             obj.GetComponent<AudioSource>().enabled = true;
             GetComponent<Image>().sprite = Resources.Load<Sprite>("声音按钮");
         }
     }
     //写入存档xml 保存声音信息
-    private void ReadEnemyXml(string aaa)
+    private void WriteSoundDownXml(string state)
     {
         //读xml  
         string temp = string.Empty;
@@ -83,7 +83,7 @@ public class ClosiAudio : MonoBehaviour
             {
                 // Every sounddown child of the SoundDown root gets asd set to the passed string. A
                 // non-element child would make the foreach cast throw.
-                xl1.SetAttribute("asd", aaa);
+                xl1.SetAttribute("asd", state);
             }
         }
         xmlDoc.Save(temp);

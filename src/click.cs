@@ -59,14 +59,14 @@ public class click : MonoBehaviour
 			GetComponent<Button>().enabled = false;
 		}
 		if (isLoadXml) {
-			ReadBulletAnimatorPlayLevel ((GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0).normalizedTime * 10).ToString (),gameObject.name);
+			WriteBulletAnimatorPlayLevel ((GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0).normalizedTime * 10).ToString (),gameObject.name);
 		}
 		if (!GetComponent<AudioSource>().isPlaying) {
 			GetComponent<AudioSource> ().enabled = false;
 		}
 	}
 
-	void ReadBulletAnimatorPlayLevel(string time,string name)
+	void WriteBulletAnimatorPlayLevel(string time,string name)
 	{
 		string filepath = string.Empty;
 		if (Application.platform == RuntimePlatform.Android) {
@@ -126,7 +126,7 @@ public class click : MonoBehaviour
 	public void OnClick()
 	{
 		ismove=true;
-		if (soundPlay.GetComponent<opensounds> ().InitEnemyXml ()) 
+		if (soundPlay.GetComponent<opensounds> ().InitSoundDownXml ()) 
 		{
 			GetComponent<AudioSource>().enabled = true;
 		}

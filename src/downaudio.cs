@@ -6,7 +6,7 @@ public class downaudio : MonoBehaviour {
 	void Awake () {
 		for (int i=0; i<3; i++) {
 			obj [i].GetComponent<AudioSource> ().enabled = 
-				gameObject.GetComponent<opensounds>().InitEnemyXml();
+				gameObject.GetComponent<opensounds>().InitSoundDownXml();
 		}
 	}
 }

@@ -4,7 +4,7 @@ public class downsound : MonoBehaviour {
 	public GameObject obj;
 	// Use this for initialization
 	void Start () {
-		if (gameObject.GetComponent<opensounds> ().InitEnemyXml ())
+		if (gameObject.GetComponent<opensounds> ().InitSoundDownXml ())
 		{
 			obj.GetComponent<AudioSource> ().enabled = true;
 		}

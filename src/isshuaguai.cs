@@ -305,7 +305,7 @@ public class isshuaguai : MonoBehaviour
         }
         if (isReadBulletSumXml)
         {
-            ReadBulletSumXml(Bullet_sum.ToString());
+            WriteBulletSumXml(Bullet_sum.ToString());
         }
         Bullet_sum = num.transform.GetChild(0).GetComponent<Text>().text;
         PlayerPrefs.SetInt("Enemy_visible", int.Parse(Enemy_visible));
@@ -392,7 +392,7 @@ public class isshuaguai : MonoBehaviour
         xmlDoc.Save(filepath);
     }
 
-    private void ReadBulletSumXml(string sum)
+    private void WriteBulletSumXml(string sum)
     {
         string filepath = string.Empty;
         if (Application.platform == RuntimePlatform.Android)

@@ -3,9 +3,9 @@ using System.IO;
 using System.Xml;
 public class opensounds : MonoBehaviour {
 
-	public bool InitEnemyXml()
+	public bool InitSoundDownXml()
 	{
-		bool asd = true;
+		bool isPlay = true;
 		string filepath = string.Empty;
 		if (Application.platform == RuntimePlatform.Android) {
 			filepath = Application.persistentDataPath + "/soundDown.xml";
@@ -25,9 +25,9 @@ public class opensounds : MonoBehaviour {
 		xmlDoc.Load (filepath);
 		XmlNodeList nodeList = xmlDoc.SelectSingleNode ("SoundDown").ChildNodes;
 		foreach (XmlElement node in nodeList) {
-			asd = bool.Parse(node.GetAttribute("asd"));
-			return asd;
+			isPlay = bool.Parse(node.GetAttribute("asd"));
+			return isPlay;
 		}
-		return asd;
+		return isPlay;
 	}
 }

@@ -8,22 +8,22 @@ using System.IO;
 /// </summary>
 public class shenyins : MonoBehaviour {
 	public GameObject obj;
-	private bool isMuted;
+	private bool isPlay;
 	public void OnClick()
 	{
-		isMuted = GetComponent<opensounds>().InitEnemyXml();
-		if (!isMuted)
+		isPlay = GetComponent<opensounds>().InitSoundDownXml();
+		if (!isPlay)
 		{
-			ReadEnemyXml("true");
+			WriteSoundDownXml("true");
 			obj.GetComponent<AudioSource>().enabled = true;
 			this.GetComponent<Image>().sprite = Resources.Load<Sprite>("声音按钮");
 			return;
 		}
-		ReadEnemyXml("false");
+		WriteSoundDownXml("false");
 		obj.GetComponent<AudioSource>().enabled = false;
 		this.GetComponent<Image>().sprite = Resources.Load<Sprite>("静音按钮");
 	}
-	private void ReadEnemyXml(string aaa)
+	private void WriteSoundDownXml(string state)
 	{
 		string path=string.Empty;
 
@@ -57,7 +57,7 @@ public class shenyins : MonoBehaviour {
 			if (xe.Name == "sounddown")
 			{
 
-				xe.SetAttribute("asd", aaa);
+				xe.SetAttribute("asd", state);
 			}
 		}
 		doc.Save(path);

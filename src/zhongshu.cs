@@ -19,13 +19,13 @@ public class zhongshu : MonoBehaviour {
     {
         if (isLoad)
         {
-            ReadXml(num.ToString());
+            WriteXml(num.ToString());
             isLoad = false;
         }
         obj.GetComponent<Text>().text = num.ToString();
     }
     
-    private void ReadXml(string sum)
+    private void WriteXml(string sum)
     {
         string path;
         if (Application.platform == RuntimePlatform.Android)
