@@ -50,10 +50,9 @@ public class NotificationTest : MonoBehaviour
 
             {
                 int cha;
-                CreateEnemyTimeInfo2 temp1 = enemiesTimeList2[GetIndex1()];
                 // Minutes from now to the chosen time: at 09:25, with TimeH 9 and TimeM 30, this
                 // gives 570 - 565 = 5, which passes the check below.
-                cha = temp1.TimeH * 60 + enemiesTimeList2[GetIndex1()].TimeM - ((int.Parse(DateTime.Now.ToString("HH"))) * 60 + int.Parse(DateTime.Now.ToString("mm")));
+                cha = enemiesTimeList2[GetIndex1()].TimeH * 60 + enemiesTimeList2[GetIndex1()].TimeM - ((int.Parse(DateTime.Now.ToString("HH"))) * 60 + int.Parse(DateTime.Now.ToString("mm")));
                 if (cha < 0)
                 {
                     cha += 24 * 60;
@@ -117,10 +116,9 @@ public class NotificationTest : MonoBehaviour
     private int GetIndex1()
     {
         int cha;
-        DateTime currentTime = System.DateTime.Now;
         // At 09:25 this is "0925", parsed as 925, which is at most 930, so that entry is chosen.
         // After the day's last time, the first entry (tomorrow's) is chosen.
-        cha = int.Parse(currentTime.ToString("HH") + DateTime.Now.ToString("mm"));
+        cha = int.Parse(DateTime.Now.ToString("HH") + DateTime.Now.ToString("mm"));
 
         for (int i = 0; i < enemiesTimeList2.Count; i++)
         {

@@ -133,8 +133,7 @@ public class isshuaguai : MonoBehaviour
     {
         int time;
         int i;
-        DateTime nowTime = DateTime.Now;
-        time = int.Parse(nowTime.ToString("HH") + DateTime.Now.ToString("mm"));
+        time = int.Parse(DateTime.Now.ToString("HH") + DateTime.Now.ToString("mm"));
         for (i = 0; i < enemiesTimeList.Count - 1; i++)
         {
             if (time == enemiesTimeList[i].createnemytime)
@@ -153,15 +152,13 @@ public class isshuaguai : MonoBehaviour
     {
         int time;
         int i;
-        DateTime nowTime = DateTime.Now;
-        time = int.Parse(nowTime.ToString("HH") + DateTime.Now.ToString("mm"));
+        time = int.Parse(DateTime.Now.ToString("HH") + DateTime.Now.ToString("mm"));
         for (i = 0; i < enemiesTimeList.Count; i++)
         {
             if (time <= enemiesTimeList[i].guaiwuxiaoshi)
             {
                 Index = i;
-                CreateEnemyTime TimeInfo = enemiesTimeList[Index];
-                Debug.Log(TimeInfo.guaiwuxiaoshi);
+                Debug.Log(enemiesTimeList[Index].guaiwuxiaoshi);
                 return Index;
             }
         }
@@ -196,21 +193,16 @@ public class isshuaguai : MonoBehaviour
 
     private int RangeEnemy()
     {
-        int RangeNum;
-        CreateEnemyTime TimeInfo = enemiesTimeList[GetIndex()];
-        RangeNum = UnityEngine.Random.Range(TimeInfo.randstrat, enemiesTimeList[GetIndex()].randend);
-        return RangeNum;
+        return UnityEngine.Random.Range(enemiesTimeList[GetIndex()].randstrat, enemiesTimeList[GetIndex()].randend);
     }
 
     // Update is called once per frame
     private void Update()
     {
         int time;
-        DateTime nowTime = DateTime.Now;
-        time = int.Parse(nowTime.ToString("HH") + DateTime.Now.ToString("mm"));
+        time = int.Parse(DateTime.Now.ToString("HH") + DateTime.Now.ToString("mm"));
         int index = RangeEnemy();
-        CreateEnemyTime CreaTime = enemiesTimeList[Index];
-        int createnemytime = CreaTime.createnemytime;
+        int createnemytime = enemiesTimeList[Index].createnemytime;
         int guaiwuxiaoshi = enemiesTimeList[Index].guaiwuxiaoshi;
         Debug.Log(Index);
         if (time >= createnemytime && time <= guaiwuxiaoshi)
@@ -305,7 +297,7 @@ public class isshuaguai : MonoBehaviour
         }
         if (isReadBulletSumXml)
         {
-            WriteBulletSumXml(Bullet_sum.ToString());
+            WriteBulletSumXml(Bullet_sum);
         }
         Bullet_sum = num.transform.GetChild(0).GetComponent<Text>().text;
         PlayerPrefs.SetInt("Enemy_visible", int.Parse(Enemy_visible));

@@ -20,7 +20,7 @@ public class shou : MonoBehaviour {
     {
         testok = PlayerPrefs.GetInt("testok", 0).ToString();
         testInt= PlayerPrefs.GetInt("testInt", 0).ToString();
-        RealTime = PlayerPrefs.GetString("RealTime").ToString();
+        RealTime = PlayerPrefs.GetString("RealTime");
         temp = PlayerPrefs.GetInt("isPlay");
         bofangshijian = PlayerPrefs.GetFloat("bofangshijian");
     }
@@ -44,7 +44,7 @@ public class shou : MonoBehaviour {
         obj.transform.parent.GetComponent<zhongshu>().isLoad = true;
         PlayerPrefs.SetInt("testInt", int.Parse(testInt));
        
-        RealTime = DateTime.Now.ToShortTimeString().ToString();
+        RealTime = DateTime.Now.ToShortTimeString();
         PlayerPrefs.SetString("RealTime", RealTime);
         foreach (var item in Bullet)
         {

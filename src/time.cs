@@ -116,8 +116,7 @@ public class time : MonoBehaviour
     private void FindCurTimeCount1()
     {
         int loadFightTimeing;
-        DateTime dateserver = DateTime.Now;
-        string hourminute = dateserver.ToString("HH") + System.DateTime.Now.ToString("mm");
+        string hourminute = DateTime.Now.ToString("HH") + System.DateTime.Now.ToString("mm");
         loadFightTimeing = int.Parse(hourminute);
         int loadFightTimeing1;
         for (int i = 0; i < enemiesTimeList1.Count; i++)
@@ -138,8 +137,7 @@ public class time : MonoBehaviour
     private int GetIndex1()
     {
         int loadFightTimeing;
-        DateTime dateserver = DateTime.Now;
-        string hourminute = dateserver.ToString("HH") + System.DateTime.Now.ToString("mm");
+        string hourminute = DateTime.Now.ToString("HH") + System.DateTime.Now.ToString("mm");
         loadFightTimeing = int.Parse(hourminute);
         int loadFightTimeing1;
         for (int i = 0; i < enemiesTimeList1.Count; i++)
@@ -157,8 +155,7 @@ public class time : MonoBehaviour
 
     void Update()
     {
-        CreateEnemyTimeInfo aa11=enemiesTimeList1[GetIndex1()];
-        int toalTime = aa11.TimeH * 60 + enemiesTimeList1[GetIndex1()].TimeM
+        int toalTime = enemiesTimeList1[GetIndex1()].TimeH * 60 + enemiesTimeList1[GetIndex1()].TimeM
             - (int.Parse(System.DateTime.Now.ToString("HH")) * 60 + int.Parse(System.DateTime.Now.ToString("mm")));
         if (toalTime < 0)//第0个时间点在明天
         {
