@@ -13,9 +13,9 @@ public class GOcollect : MonoBehaviour
     public void OnClick()
     {
         obj.transform.parent.GetComponent<zhongshu>().isLoad = true;
-        foreach (GameObject abc in Bullet)
+        foreach (GameObject bullet in Bullet)
         {
-            abc.GetComponent<click>().isLoadXml = true;
+            bullet.GetComponent<click>().isLoadXml = true;
         }
         Application.LoadLevel("Collect");
 

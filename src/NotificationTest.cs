@@ -96,15 +96,15 @@ public class NotificationTest : MonoBehaviour
         foreach (XmlElement xl1 in nodeList)
         {
             CreateEnemyTimeInfo2 createEnemyInfo = new CreateEnemyTimeInfo2();
-            string a = xl1.GetAttribute("timeH");
-            string b = xl1.GetAttribute("timeM");
-            string c = xl1.GetAttribute("timeS");
+            string H = xl1.GetAttribute("timeH");
+            string M = xl1.GetAttribute("timeM");
+            string S = xl1.GetAttribute("timeS");
             // The strings are joined before parsing, so timeH 9 and timeM 30 give 930, the same
             // form GetIndex1 builds.
-            createEnemyInfo.createnemytime = int.Parse(a + b);
-            createEnemyInfo.TimeH = int.Parse(a);
-            createEnemyInfo.TimeM = int.Parse(b);
-            createEnemyInfo.TimeS = int.Parse(c);
+            createEnemyInfo.createnemytime = int.Parse(H + M);
+            createEnemyInfo.TimeH = int.Parse(H);
+            createEnemyInfo.TimeM = int.Parse(M);
+            createEnemyInfo.TimeS = int.Parse(S);
             createEnemyInfo.randstrat = int.Parse(xl1.GetAttribute("randStart"));
             createEnemyInfo.randend = int.Parse(xl1.GetAttribute("randEnd"));
             enemiesTimeList2.Add(createEnemyInfo);

@@ -39,6 +39,6 @@ public struct IsYouGuai
     public bool isyou;
     public int currentime;
     public string currentBool;
-    public int asd;
+    public int showCard;
     public string name;
 }

@@ -201,7 +201,7 @@ public class isshuaguai : MonoBehaviour
     {
         int time;
         time = int.Parse(DateTime.Now.ToString("HH") + DateTime.Now.ToString("mm"));
-        int index = RangeEnemy();
+        int id = RangeEnemy();
         int createnemytime = enemiesTimeList[Index].createnemytime;
         int guaiwuxiaoshi = enemiesTimeList[Index].guaiwuxiaoshi;
         Debug.Log(Index);
@@ -213,12 +213,12 @@ public class isshuaguai : MonoBehaviour
                 IsYouGuai youguai1 = InitisyouguaiXml();
                 if (youguai1.currentBool == "false")
                 {
-                    Enemy.gameObject.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(FindIDForName(index).Image);
-                    EnemyInfo_Now = FindIDForName(index);
+                    Enemy.gameObject.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(FindIDForName(id).Image);
+                    EnemyInfo_Now = FindIDForName(id);
                     Enemy.gameObject.SetActive(true);
                     PreTime = createnemytime;
                     isRange++;
-                    DepictisyouguaiXML("true", index.ToString(), createnemytime.ToString(), "true", "0");
+                    DepictisyouguaiXML("true", id.ToString(), createnemytime.ToString(), "true", "0");
                 }
             }
         }
@@ -239,12 +239,12 @@ public class isshuaguai : MonoBehaviour
             if (guaiwuxiaoshi <= time)
             {
                 Enemy.gameObject.SetActive(false);
-                DepictisyouguaiXML("true", index.ToString(), createnemytime.ToString(), "true", "0");
+                DepictisyouguaiXML("true", id.ToString(), createnemytime.ToString(), "true", "0");
             }
             if (Butter_HP.GetComponent<shouguai>().Enemy_HP == EnemyInfo_Now.HP)
             {
                 Enemy.gameObject.SetActive(false);
-                DepictisyouguaiXML("true", index.ToString(), createnemytime.ToString(), "true", "1", EnemyInfo_Now.name);
+                DepictisyouguaiXML("true", id.ToString(), createnemytime.ToString(), "true", "1", EnemyInfo_Now.name);
                 string filepath = string.Empty;
                 if (Application.platform == RuntimePlatform.Android)
                 {
@@ -337,14 +337,14 @@ public class isshuaguai : MonoBehaviour
             youguai.ID = int.Parse(node.GetAttribute("Id"));
             youguai.currentime = int.Parse(node.GetAttribute("currentime"));
             youguai.currentBool = node.GetAttribute("currentBool");
-            youguai.asd = int.Parse(node.GetAttribute("asd"));
+            youguai.showCard = int.Parse(node.GetAttribute("asd"));
             youguai.name = node.GetAttribute("name");
             return youguai;
         }
         return youguai;
     }
 
-    private void DepictisyouguaiXML(string BooL, string ID, string currentime, string currentBool, string asd, string name = null)
+    private void DepictisyouguaiXML(string isyou, string ID, string currentime, string currentBool, string showCard, string name = null)
     {
         string filepath = string.Empty;
         if (Application.platform == RuntimePlatform.Android)
@@ -373,11 +373,11 @@ public class isshuaguai : MonoBehaviour
         {
             if (node.Name == "isyouguai")
             {
-                node.SetAttribute("isyou", BooL);
+                node.SetAttribute("isyou", isyou);
                 node.SetAttribute("Id", ID);
                 node.SetAttribute("currentime", currentime);
                 node.SetAttribute("currentBool", currentBool);
-                node.SetAttribute("asd", asd);
+                node.SetAttribute("asd", showCard);
                 node.SetAttribute("name", name);
             }
         }

@@ -46,10 +46,10 @@ public class shouguai : MonoBehaviour {
             GetComponent<Animator>().Play(0);
             return;
         }
-        Transform vv = Instantiate(transform.GetChild(0));
-        vv.transform.SetParent(this.transform, false);
-        vv.gameObject.SetActive(true);
-        vv.gameObject.GetComponent<Animator>().Play(0);
+        Transform bullet = Instantiate(transform.GetChild(0));
+        bullet.transform.SetParent(this.transform, false);
+        bullet.gameObject.SetActive(true);
+        bullet.gameObject.GetComponent<Animator>().Play(0);
         temp_num -= 1;
         Enemy_HP += 1;
        

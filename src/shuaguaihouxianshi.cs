@@ -20,7 +20,7 @@ public class shuaguaihouxianshi : MonoBehaviour
         IsYouGuai child = InitisyouguaiXml();
 
         //如果怪物刷出来  下次启动程序显示怪物的形象
-        if (child.asd == 1)
+        if (child.showCard == 1)
         {
             EnemyInFo = ENEMY_INFO.gameObject.GetComponent<LoadIfo>().FindEnemyForName(InitisyouguaiXml().name);
             Debug.Log(InitisyouguaiXml().name);
@@ -114,7 +114,7 @@ public class shuaguaihouxianshi : MonoBehaviour
             iso.ID = int.Parse(xe.GetAttribute("Id"));
             iso.currentime = int.Parse(xe.GetAttribute("currentime"));
             iso.currentBool = xe.GetAttribute("currentBool");
-            iso.asd = int.Parse(xe.GetAttribute("asd"));
+            iso.showCard = int.Parse(xe.GetAttribute("asd"));
             iso.name = xe.GetAttribute("name");
             return iso;
         }

@@ -169,39 +169,39 @@ public class time : MonoBehaviour
         int tH = (toalTime - 1) / 60;
         int tM = (toalTime - 1) % 60;
         int tS = 60-int.Parse(System.DateTime.Now.ToString("ss"))-1;
-        string aa, bb, cc;
+        string hours, seconds, minutes;
 
         if (tH < 10)
         {
-            aa = "0" + tH.ToString();
+            hours = "0" + tH.ToString();
         }
         else
         {
-            aa = tH.ToString();
+            hours = tH.ToString();
         }
         if (tM < 10)
         {
-            cc = "0" + tM.ToString();
+            minutes = "0" + tM.ToString();
         }
         else
         {
-            cc = tM.ToString();
+            minutes = tM.ToString();
         }
         if (tS < 10)
         {
-            bb = "0" + tS.ToString();
+            seconds = "0" + tS.ToString();
         }
         else
         {
-            bb = tS.ToString();
+            seconds = tS.ToString();
         }
 
-        if (cc=="0-1")
+        if (minutes=="0-1")
         {
-            cc = "00";
-            bb = "00";
+            minutes = "00";
+            seconds = "00";
         }
-        txtTime.GetComponent<Text>().text = aa + " : " + cc + " : " + bb;
+        txtTime.GetComponent<Text>().text = hours + " : " + minutes + " : " + seconds;
     }
    
 }
