@@ -1,7 +1,7 @@
 /*
  * Toggles sound. Start reads the saved state through the sibling opensounds component's
- * InitSoundDownXml and sets the button sprite and obj's AudioSource to match. Each click flips isPlay,
- * updates both, and writes the new state into soundDown.xml so it survives restarts.
+ * InitSoundDownXml and sets the button sprite and obj's AudioSource to match. Each click flips
+ * isPlay, updates both, and writes the new state into soundDown.xml so it survives restarts.
  */
 using System.IO;
 using System.Xml;
